@@ -1,0 +1,52 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[System.Serializable]
+public class CameraMove : MonoBehaviour
+{
+	public float speed;
+
+	public Vector3[] waypoint;
+
+	private bool isTrigger;
+
+	private float startTime;
+
+	private float journeyLength;
+
+	public CameraMove()
+	{
+		speed = 1f;
+	}
+
+	public virtual void Start()
+	{
+		// Start replaces any Inspector waypoints; both named objects must exist, because a failed
+		// Find returns null and the next access throws.
+		waypoint = new Vector3[2];
+		waypoint[0] = GameObject.Find("CameraWaypoint1").transform.position;
+		waypoint[1] = GameObject.Find("CameraWaypoint2").transform.position;
+	}
+
+	public virtual void Update()
+	{
+		if (isTrigger)
+		{
+			
+		}
+	}
+
+	public virtual void OnGUI()
+	{
+		// The button sits at 10% of width and height, and is 10% wide and 5% tall.
+		if (GUI.Button(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.1f, (float)Screen.width * 0.1f, (float)Screen.height * 0.05f), "Move Camera"))
+		{
+			isTrigger = true;
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

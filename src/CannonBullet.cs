@@ -1,0 +1,26 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class CannonBullet : MonoBehaviour
+{
+	public int bulletspeed;
+
+	public Transform bullet;
+
+	public CannonBullet()
+	{
+	}
+
+	public virtual void Update()
+	{
+		// Force is added every frame, so the bullet keeps accelerating along its local forward
+		// axis.
+		Vector3 v = transform.TransformDirection(new Vector3(0, 0, bulletspeed));
+		rigidbody.AddForce(v);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public class HeliAIReturn : MonoBehaviour
+{
+	public float verticalDistance;
+
+	public float maxMovementSpeed;
+
+	public Transform target;
+
+	[NonSerialized]
+	public static bool heliDepart;
+
+	public GameObject heliChild;
+
+	public HeliAIReturn()
+	{
+	}
+
+	public virtual void Start()
+	{
+		// heliDepart starts false; HeliAI sets it true ten seconds after its own Start.
+		heliDepart = false;
+	}
+
+	public virtual void Update()
+	{
+		Vector3 distVector = target.position - transform.position;
+        // The heli aims verticalDistance above target, the opposite of HeliAI's offset.
+        distVector.y = distVector.y + verticalDistance;
+
+        transform.position = transform.position + Vector3.Min(distVector * Time.deltaTime, distVector.normalized * maxMovementSpeed * Time.deltaTime);
+
+        // This is cleared every frame while this component runs.
+        HeliAI.heliEnemiesJumpOut = false;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[System.Serializable]
+public class MIniTanksBulletCollision : MonoBehaviour
+{
+	[NonSerialized]
+	public static bool isDrawBloodTexture;
+
+	public Texture aTexture;
+
+	public PlayerProperties playerObject;
+
+	private float alpha;
+
+	public MIniTanksBulletCollision()
+	{
+	}
+
+	static MIniTanksBulletCollision()
+	{
+
+	}
+
+	public virtual void OnCollisionEnter(Collision other)
+	{
+		print(Boo.Lang.Runtime.RuntimeServices.op_Addition("minitank bullet is hitting:    ", other.gameObject.tag));
+		if (other.gameObject.tag == "Player" || other.gameObject.tag == "Capsule" || other.gameObject.tag == "MainCamera")
+		{
+			isDrawBloodTexture = true;
+			// Each hit on Player, Capsule or MainCamera costs 2 health.
+			PlayerProperties.playerHealth -= 2f;
+			Destroy(gameObject);
+			Invoke("falsify", 0.2f);
+		}
+		else
+		{
+			// Any other collision also removes the bullet.
+			Destroy(gameObject);
+		}
+	}
+
+	public virtual void falsify()
+	{
+		isDrawBloodTexture = false;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,40 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[System.Serializable]
+public class Splash : MonoBehaviour
+{
+	public Texture splashTexture;
+
+	private bool waitSplash;
+
+	public Splash()
+	{
+	}
+
+	public virtual void Start()
+	{
+		// After two seconds WaitToLoadNewScene lets OnGUI load scene index 1.
+		Invoke("WaitToLoadNewScene", (float)2);
+	}
+
+	public virtual void OnGUI()
+	{
+		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), splashTexture);
+		// The splash is drawn every GUI pass until the flag set by Invoke triggers the load.
+		if (waitSplash)
+		{
+			Application.LoadLevel(1);
+		}
+	}
+
+	public virtual void WaitToLoadNewScene()
+	{
+		waitSplash = true;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
