@@ -33,7 +33,9 @@ public class CameraMove : MonoBehaviour
 	{
 		if (isTrigger)
 		{
-			
+			// Moves at speed units a second from the press and stops at waypoint[1].
+			float fracJourney = Mathf.Clamp((Time.time - startTime) * speed / journeyLength, 0, 1);
+			transform.position = waypoint[0] + (waypoint[1] - waypoint[0]) * fracJourney;
 		}
 	}
 
@@ -43,6 +45,8 @@ public class CameraMove : MonoBehaviour
 		if (GUI.Button(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.1f, (float)Screen.width * 0.1f, (float)Screen.height * 0.05f), "Move Camera"))
 		{
 			isTrigger = true;
+			startTime = Time.time;
+			journeyLength = Vector3.Distance(waypoint[0], waypoint[1]);
 		}
 	}
 

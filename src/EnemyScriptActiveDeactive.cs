@@ -6,7 +6,7 @@ public class EnemyScriptActiveDeactive : MonoBehaviour
 {
 	public PatrolBehavior patrolScript;
 
-	public StaticEnemyAI AIscript;
+	public SandbagEnemyAI AIscript;
 
 	public Transform player;
 
@@ -25,9 +25,9 @@ public class EnemyScriptActiveDeactive : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Within StaticEnemyAI.enemyActivationDistance, or during a death clip, the AI script runs
+		// Within SandbagEnemyAI.enemyActivationDistance, or during a death clip, the AI script runs
 		// instead of patrol; otherwise patrol resumes.
-		if (Vector3.Distance(enemy.position, player.position) < StaticEnemyAI.enemyActivationDistance || animation.IsPlaying("Daying_on_belt") || animation.IsPlaying("Daying_on_back") || animation.IsPlaying("MG_Die_on_back") || animation.IsPlaying("MG_Die_on_back"))
+		if (Vector3.Distance(enemy.position, player.position) < SandbagEnemyAI.enemyActivationDistance || animation.IsPlaying("Daying_on_belt") || animation.IsPlaying("Daying_on_back") || animation.IsPlaying("MG_Die_on_back") || animation.IsPlaying("MG_Die_on_back"))
 		{
 			patrolScript.enabled = false;
 			AIscript.enabled = true;

@@ -38,6 +38,11 @@ public class HeliAI : MonoBehaviour
 
 	public virtual void Update()
 	{
+		// The arrival flight runs until heliReadyToFly clears heliArrival.
+		if (!heliArrival)
+		{
+			return;
+		}
 		Vector3 distVector = target.position - transform.position;
 
 		// The heli aims for a point verticalDistance below target.

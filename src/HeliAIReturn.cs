@@ -27,13 +27,17 @@ public class HeliAIReturn : MonoBehaviour
 
 	public virtual void Update()
 	{
+		if (!heliDepart)
+		{
+			return;
+		}
 		Vector3 distVector = target.position - transform.position;
         // The heli aims verticalDistance above target, the opposite of HeliAI's offset.
         distVector.y = distVector.y + verticalDistance;
 
         transform.position = transform.position + Vector3.Min(distVector * Time.deltaTime, distVector.normalized * maxMovementSpeed * Time.deltaTime);
 
-        // This is cleared every frame while this component runs.
+        // This is cleared every frame once the heli departs.
         HeliAI.heliEnemiesJumpOut = false;
 	}
 

@@ -62,6 +62,14 @@ public class Radar : MonoBehaviour
 		
 		//draw blip for Player
 		DrawBlipsForPlayer ();
+		
+		//draw blips for each kind of enemy
+		DrawBlipsForSniperEnemy ();
+		DrawBlipsForPatrolEnemy ();
+		DrawBlipsForStaticEnemyGun ();
+		DrawBlipsForStaticEnemyRifle ();
+		DrawBlipsForSniperLyingEnemy ();
+		DrawBlipsForTankBody ();
 	}
 	
 	//function for drwaing blip for go gameobject

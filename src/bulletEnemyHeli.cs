@@ -23,7 +23,7 @@ public class bulletEnemyHeli : MonoBehaviour
 			if (PlayerPrefs.GetString ("SoundOn") == "True") {
 				AudioSource.PlayClipAtPoint (HeliRocketFireSound, transform.position);
 			}
-		} else if (collision.gameObject.tag == "Terrain" || collision.gameObject.tag == "untagged") {
+		} else if (collision.gameObject.tag == "Terrain" || collision.gameObject.tag == "Untagged") {
 			bullet.gameObject.SetActive (false);
 			explosionObj = (GameObject)Instantiate (prefebExplosion, transform.position, transform.rotation);
 			Destroy (explosionObj, 3);

@@ -9,7 +9,7 @@ public class PlayerHealthBox : MonoBehaviour
 	{
 	}
 	
-	public virtual void  onTriggerEnter (Collider collision)
+	public virtual void  OnTriggerEnter (Collider collision)
 	{
 		print("object colliding is:      "+collision.gameObject.tag);
 		//Call PlayerProperties Script instance and increase its Health variable

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PlayerProperties : MonoBehaviour
+{
+	public static float playerHealth = 100;
+}

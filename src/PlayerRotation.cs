@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PlayerRotation : MonoBehaviour
+{
+	public bool isPause;
+}

@@ -1,0 +1,13 @@
+public enum radarLocationValues
+{
+	topLeft,
+	topCenter,
+	topRight,
+	middleLeft,
+	middleCenter,
+	middleRight,
+	bottomLeft,
+	bottomCenter,
+	bottomRight,
+	custom
+}
