@@ -69,7 +69,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static RuntimePlatform platform { get; set; }
-		public static int loadedLevel { get; private set; }
+		public static int loadedLevel { get; internal set; }
 
 		// No scene files exist here: the index is kept and the current scene is cleared.
 		public static void LoadLevel(int index)
@@ -148,7 +148,7 @@ namespace UnityEngine
 			Screen.width = 800;
 			Screen.height = 480;
 			Application.platform = RuntimePlatform.WindowsEditor;
-			Application.LoadLevel(0);
+			Application.loadedLevel = 0;
 			PlayerPrefs.Clear();
 			GUI.drawn.Clear();
 			GUI.click = null;
@@ -181,12 +181,13 @@ namespace UnityEngine
 				if (Begin(b))
 					Send(b, "Update");
 			foreach (var i in invokes.Where(i => i.due <= Time.time).ToList())
-				if (i.target.destroyed || Runs(i.target))
+				if (Runs(i.target))
 				{
 					invokes.Remove(i);
-					if (Runs(i.target))
-						Send(i.target, i.method);
+					Send(i.target, i.method);
 				}
+				else if (i.target.destroyed)
+					invokes.Remove(i);
 			foreach (MonoBehaviour b in scene.Where(Runs))
 				Send(b, "LateUpdate");
 			GUI.drawn.Clear();
@@ -234,10 +235,14 @@ namespace UnityEngine
 					Send(b, message, argument);
 		}
 
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+
 		internal static void Send(MonoBehaviour target, string message, params object[] args)
 		{
-			MethodInfo method = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.FirstOrDefault(m => m.Name == message && m.GetParameters().Length == args.Length);
+			var key = (target.GetType(), message, args.Length);
+			if (!methods.TryGetValue(key, out MethodInfo method))
+				methods[key] = method = key.Item1.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.FirstOrDefault(m => m.Name == message && m.GetParameters().Length == args.Length);
 			try
 			{
 				method?.Invoke(target, args);
