@@ -73,7 +73,7 @@ for (int step = 1; step <= 16; step++)
 		player.transform.position = camera.transform.position = box.transform.position;
 	}
 	Engine.Run(25);
-	int bullets = GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == "MiniTankBullet(Clone)");
+	int bullets = GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == "MiniTankBullet(Clone)" && o.transform.rigidbody);
 	int blips = GUI.drawn.Count(d => d.image == radar.blip);
 	output.WriteLine($"{Time.time,4:F1}s {PlayerProperties.playerHealth,8:0.####} {bullets,13} {blips,12} {MIniTanksBulletCollision.isDrawBloodTexture,14}  {(box.activeInHierarchy ? "waiting" : "taken")}");
 }

@@ -27,7 +27,7 @@ public class EnemyScriptActiveDeactive : MonoBehaviour
 	{
 		// Within SandbagEnemyAI.enemyActivationDistance, or during a death clip, the AI script runs
 		// instead of patrol; otherwise patrol resumes.
-		if (Vector3.Distance(enemy.position, player.position) < SandbagEnemyAI.enemyActivationDistance || animation.IsPlaying("Daying_on_belt") || animation.IsPlaying("Daying_on_back") || animation.IsPlaying("MG_Die_on_back") || animation.IsPlaying("MG_Die_on_back"))
+		if (Vector3.Distance(enemy.position, player.position) < SandbagEnemyAI.enemyActivationDistance || animation.IsPlaying("Daying_on_belt") || animation.IsPlaying("Daying_on_back") || animation.IsPlaying("MG_Die_on_belt") || animation.IsPlaying("MG_Die_on_back"))
 		{
 			patrolScript.enabled = false;
 			AIscript.enabled = true;

@@ -48,8 +48,8 @@ public class HeliAI : MonoBehaviour
 		// The heli aims for a point verticalDistance below target.
 		distVector.y = distVector.y - verticalDistance;
 
-		// Vector3.Min works on each axis separately.
-		transform.position = transform.position + Vector3.Min(distVector * Time.deltaTime, distVector.normalized * maxMovementSpeed * Time.deltaTime);
+		// The step is distVector * Time.deltaTime, at most maxMovementSpeed units a second.
+		transform.position = transform.position + distVector.normalized * Mathf.Min(distVector.magnitude, maxMovementSpeed) * Time.deltaTime;
 	
 		// Print to get the value to assign ropes
 		print(Vector3.Distance(target.position, gameObject.transform.position));

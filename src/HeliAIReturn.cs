@@ -35,7 +35,7 @@ public class HeliAIReturn : MonoBehaviour
         // The heli aims verticalDistance above target, the opposite of HeliAI's offset.
         distVector.y = distVector.y + verticalDistance;
 
-        transform.position = transform.position + Vector3.Min(distVector * Time.deltaTime, distVector.normalized * maxMovementSpeed * Time.deltaTime);
+        transform.position = transform.position + distVector.normalized * Mathf.Min(distVector.magnitude, maxMovementSpeed) * Time.deltaTime;
 
         // This is cleared every frame once the heli departs.
         HeliAI.heliEnemiesJumpOut = false;

@@ -31,7 +31,9 @@ public class MIniTanksBulletCollision : MonoBehaviour
 			isDrawBloodTexture = true;
 			// Each hit on Player, Capsule or MainCamera costs 2 health.
 			PlayerProperties.playerHealth -= 2f;
-			Destroy(gameObject);
+			// The bullet stops at once; falsify removes it, as an invoke on a destroyed object never runs.
+			Destroy(rigidbody);
+			Destroy(collider);
 			Invoke("falsify", 0.2f);
 		}
 		else
@@ -44,6 +46,7 @@ public class MIniTanksBulletCollision : MonoBehaviour
 	public virtual void falsify()
 	{
 		isDrawBloodTexture = false;
+		Destroy(gameObject);
 	}
 
 	public virtual void Main()

@@ -21,7 +21,7 @@ public class MouseLock : MonoBehaviour
 	public float rotationX = 0;
 	public float rotationY = 0;
 	public Quaternion originalRotation;
-	Rect rectRotate = new Rect (Screen.width * 0.3f, 0, Screen.width - Screen.width * 0.15f, Screen.height);
+	Rect rectRotate;
 	
 	public virtual void  Update ()
 	{
@@ -38,6 +38,7 @@ public class MouseLock : MonoBehaviour
 					transform.localRotation = originalRotation * xQuaternion * yQuaternion;
 				} else if (axes == RotationAxes.MouseX) {
 					rotationX += Input.GetAxis ("Mouse X") * sensitivityX;
+					rotationX = ClampAngle (rotationX, minimumX, maximumX);
 					Quaternion xQuaternion = Quaternion.AngleAxis (rotationX, Vector3.up);
 					transform.localRotation = originalRotation * xQuaternion;
 				} else {
@@ -77,6 +78,7 @@ public class MouseLock : MonoBehaviour
 		if (rigidbody)
 			rigidbody.freezeRotation = true;
 		originalRotation = transform.localRotation;
+		rectRotate = new Rect (Screen.width * 0.3f, 0, Screen.width - Screen.width * 0.15f, Screen.height);
 	}
 	
 	public virtual float  ClampAngle (float angle, float min, float max)

@@ -103,14 +103,14 @@ public class SandbagEnemyAI : MonoBehaviour
 
         if (!(model.animation.IsPlaying("Daying_on_belt") ||
             model.animation.IsPlaying("Daying_on_back") ||
-            model.animation.IsPlaying("MG_Die_on_back") ||
+            model.animation.IsPlaying("MG_Die_on_belt") ||
             model.animation.IsPlaying("MG_Die_on_back")))
             rigidbody.constraints = RigidbodyConstraints.FreezeRotationX |
                                     RigidbodyConstraints.FreezeRotationZ;
 
         if (model.animation.IsPlaying("Daying_on_belt") ||
             model.animation.IsPlaying("Daying_on_back") ||
-            model.animation.IsPlaying("MG_Die_on_back") ||
+            model.animation.IsPlaying("MG_Die_on_belt") ||
             model.animation.IsPlaying("MG_Die_on_back"))
             rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 
@@ -120,7 +120,7 @@ public class SandbagEnemyAI : MonoBehaviour
         {
             if (!(model.animation.IsPlaying("Daying_on_belt") ||
                 model.animation.IsPlaying("Daying_on_back") ||
-                model.animation.IsPlaying("MG_Die_on_back") ||
+                model.animation.IsPlaying("MG_Die_on_belt") ||
                 model.animation.IsPlaying("MG_Die_on_back")))
             {
 
@@ -154,7 +154,7 @@ public class SandbagEnemyAI : MonoBehaviour
             localSpeed = 0;
             if (model.animation.IsPlaying("Daying_on_belt") ||
                 model.animation.IsPlaying("Daying_on_back") ||
-                model.animation.IsPlaying("MG_Die_on_back") ||
+                model.animation.IsPlaying("MG_Die_on_belt") ||
                 model.animation.IsPlaying("MG_Die_on_back"))
                 model.animation.Stop(attackAnim.name);
 
@@ -171,15 +171,17 @@ public class SandbagEnemyAI : MonoBehaviour
     }
     public virtual void  Attack ()
     {
+        if (model.animation.IsPlaying("Daying_on_belt") ||
+                model.animation.IsPlaying("Daying_on_back") ||
+                model.animation.IsPlaying("MG_Die_on_belt") ||
+                model.animation.IsPlaying("MG_Die_on_back") ||
+                model.animation.IsPlaying("hit1"))
+            return;
+
         if (!(Time.time <= stopMiniTankFireing))
         {
             Invoke("BulletFire", 0);
         }
-
-        if (model.animation.IsPlaying("Daying_on_belt") ||
-                model.animation.IsPlaying("Daying_on_back") ||
-                model.animation.IsPlaying("hit1"))
-            return;
 
         model.animation.Play(attackAnim.name);
         model.animation[attackAnim.name].layer = 1;
@@ -226,7 +228,7 @@ public class SandbagEnemyAI : MonoBehaviour
     public virtual void  Spark ()
     {
         GameObject instance = (GameObject) Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
-        Destroy(instance, .00000007f);
+        Destroy(instance, 0.07f);
         print("Spark");
         
         Invoke("Spark",25);

@@ -129,10 +129,10 @@ public class SmoothLookAt : MonoBehaviour
 	public static float  ClampAngle (float angle, float min, float max)
 	{
 		
-		if (angle < 0)
-			angle += 0;
-		if (angle > 0)
-			angle -= 0;
+		if (angle < -180)
+			angle += 360;
+		if (angle > 180)
+			angle -= 360;
 		
 		return Mathf.Clamp (angle, min, max);
 	}

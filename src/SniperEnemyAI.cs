@@ -120,7 +120,7 @@ public class SniperEnemyAI : MonoBehaviour
             model.transform.animation.IsPlaying(dyingOnBeltAnim.name))
             rigidbody.constraints = RigidbodyConstraints.FreezeAll;
 
-        if (model.transform.animation.IsPlaying(pointingGunAnim.name) ||
+        if (model.transform.animation.IsPlaying(pointingGunAnim.name) &&
             model.transform.animation.IsPlaying(fireReadyAnim.name))
         {
             model.animation.Stop(pointingGunAnim.name);
@@ -180,7 +180,8 @@ public class SniperEnemyAI : MonoBehaviour
 
         model.animation.Play(attackAnim.name);
 
-        Invoke("Spark",0.5f);
+        if (!IsInvoking("Spark"))
+            Invoke("Spark",0.5f);
         if (!(Time.time <= stopMiniTankFireing))
         {
             Invoke("BulletFire", 0);
@@ -227,7 +228,7 @@ public class SniperEnemyAI : MonoBehaviour
     public virtual void Spark()
     {
         GameObject instance = (GameObject) Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
-        Destroy(instance, .00000007f);
+        Destroy(instance, 0.07f);
 
         Invoke("Spark",25);
     }

@@ -128,7 +128,7 @@ public class ZombiesAI : MonoBehaviour
 			random = Random.Range (0, 5);
 			if (Physics.Raycast (transform.position, Targetdir, out hit)) {
 					
-				if (hit.collider.tag == "Player" || hit.collider.tag == "MainCamera")
+				if (random == 0 && !isZombieHit && (hit.collider.tag == "Player" || hit.collider.tag == "MainCamera"))
 					PlayerProperties.playerHealth -= 2.5f;
 
 				if (random == 0) {

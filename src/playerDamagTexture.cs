@@ -19,6 +19,8 @@ public class playerDamagTexture : MonoBehaviour
 	
 	public virtual void  Update ()
 	{
+		if (MIniTanksBulletCollision.isDrawBloodTexture)
+			time = 1;
 		if (!(time <= 0))
 			time -= Time.deltaTime;
 		

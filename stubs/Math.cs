@@ -42,7 +42,6 @@ namespace UnityEngine
 		public Vector3 normalized => magnitude > 1e-5f ? this * (1 / magnitude) : zero;
 
 		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
-		public static Vector3 Min(Vector3 a, Vector3 b) => From(N.Vector3.Min(a.Num, b.Num));
 		public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal) => From(N.Vector3.Reflect(inDirection.Num, inNormal.Num));
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -161,6 +160,7 @@ namespace UnityEngine
 		public const float Deg2Rad = 0.01745329f;
 
 		public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
+		public static float Min(float a, float b) => a < b ? a : b;
 		public static float Atan2(float y, float x) => (float)System.Math.Atan2(y, x);
 		public static float Cos(float f) => (float)System.Math.Cos(f);
 		public static float Sin(float f) => (float)System.Math.Sin(f);

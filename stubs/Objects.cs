@@ -126,6 +126,8 @@ namespace UnityEngine
 
 		public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 
+		public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.target == this && i.method == methodName);
+
 		public static void print(object message) => Console.WriteLine(message);
 	}
 

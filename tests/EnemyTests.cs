@@ -44,7 +44,7 @@ public class EnemyTests : SceneTest
 		ai.attackDist = 15;
 		ai.sniperOutRange = 2;
 		ai.damageGO = Make("Damage");
-		ai.flame = Make("Flame", 0, -1000, 0);
+		ai.flame = Make("Flame", 0, -1000, 0, "Flame");
 		ai.camera1 = Make("Sniper Camera");
 		ai.camera1.SetActive(false);
 		ai.bullet = BulletPrefab();
@@ -94,6 +94,9 @@ public class EnemyTests : SceneTest
 		enemy.transform.animation.Play("Daying_on_back");
 		Engine.Run(1);
 		Assert.True(ai.enabled);
+		enemy.transform.animation.Play("MG_Die_on_belt");
+		Engine.Run(1);
+		Assert.True(ai.enabled);
 	}
 
 	[Fact]
@@ -134,9 +137,11 @@ public class EnemyTests : SceneTest
 		GameObject shot = Body("Bullet", 0, 0, 5, 0.1f);
 		Add<MIniTanksBulletCollision>(shot);
 		shot.transform.rigidbody.velocity = new Vector3(0, 0, -50);
-		Seconds(0.5f);
+		Seconds(0.1f);
 		Assert.Equal(health, PlayerProperties.playerHealth);
 		Assert.Equal(tag == "Player", MIniTanksBulletCollision.isDrawBloodTexture);
+		Seconds(0.4f);
+		Assert.False(MIniTanksBulletCollision.isDrawBloodTexture);
 		Assert.False(shot);
 	}
 
@@ -156,14 +161,18 @@ public class EnemyTests : SceneTest
 	}
 
 	[Theory]
-	[InlineData(true, 100f, 20f)]
-	[InlineData(false, 0f, 20f)]
-	[InlineData(false, 100f, 60f)]
-	public void SandbagEnemyStandsStillWhenPausedPlayerDeadOrOutOfRange(bool paused, float health, float distance)
+	[InlineData(true, 100f, 20f, null)]
+	[InlineData(false, 0f, 20f, null)]
+	[InlineData(false, 100f, 60f, null)]
+	[InlineData(false, 100f, 20f, "MG_Die_on_belt")]
+	[InlineData(false, 100f, 4f, "MG_Die_on_belt")]
+	public void SandbagEnemyStandsStillWhenPausedPlayerDeadOutOfRangeOrDying(bool paused, float health, float distance, string dying)
 	{
 		Player();
 		GameObject enemy = Enemy("Sandbag", distance);
 		Sandbag(enemy);
+		if (dying != null)
+			enemy.transform.animation.Play(dying);
 		PlayerFire.isPause = paused;
 		PlayerProperties.playerHealth = health;
 		Seconds(1);
@@ -179,6 +188,7 @@ public class EnemyTests : SceneTest
 		Seconds(1);
 		Assert.True(sniper.camera1.activeInHierarchy);
 		Assert.True(Spawned.count > 0);
+		Assert.Single(GameObject.FindGameObjectsWithTag("Flame"));
 		Seconds(3);
 		Assert.False(sniper.camera1.activeInHierarchy);
 	}
@@ -263,7 +273,7 @@ public class EnemyTests : SceneTest
 			Engine.Run(1);
 		Assert.Equal(97.5f, PlayerProperties.playerHealth);
 		Seconds(1);
-		Assert.Equal(0f, PlayerProperties.playerHealth);
+		Assert.InRange(PlayerProperties.playerHealth, 92.5f, 95f);
 		Assert.Contains(ai.zombieAttack1, AudioSource.played);
 	}
 

@@ -77,6 +77,7 @@ public class ScreenTests : SceneTest
 		MIniTanksBulletCollision.isDrawBloodTexture = true;
 		Engine.Run(1);
 		Assert.Equal((new Rect(0, 0, 800, 480), texture), GUI.drawn.Single());
+		Assert.True(GUI.color.a > 0);
 	}
 
 	[Fact]
@@ -129,10 +130,12 @@ public class ScreenTests : SceneTest
 	{
 		GameObject target = Make("Target", 3, 0, 0);
 		GameObject camera = Make("Camera");
+		camera.transform.rotation = Quaternion.Euler(-10, 0, 0);
 		Add<SmoothLookAt>(camera).target = target.transform;
 		Engine.Run(40);
 		Assert.Equal(12.5, Vector3.Distance(camera.transform.position, target.transform.position), 3);
 		Assert.Equal(10, camera.transform.eulerAngles.y, 1);
+		Assert.Equal(350, camera.transform.eulerAngles.x, 1);
 		Input.axes["Mouse ScrollWheel"] = -1;
 		Engine.Run(10);
 		Assert.Equal(15, Vector3.Distance(camera.transform.position, target.transform.position), 3);

@@ -33,12 +33,14 @@ public class WeaponTests : SceneTest
 		GameObject heli = Make("Heli", 0, 5, 0), rope = Make("Rope");
 		HeliAI arrival = Add<HeliAI>(heli);
 		arrival.target = Make("Heli Target").transform;
-		arrival.maxMovementSpeed = 5;
+		arrival.maxMovementSpeed = 2;
 		arrival.rope = rope;
 		HeliAIReturn departure = Add<HeliAIReturn>(heli);
-		departure.target = Make("Return Target", 0, 50, 100).transform;
+		departure.target = Make("Return Target", 0, 50, -100).transform;
 		departure.maxMovementSpeed = 5;
-		Seconds(9.9f);
+		Seconds(0.5f);
+		Assert.Equal(4, heli.transform.position.y, 0.01);
+		Seconds(9.4f);
 		Assert.True(rope.activeInHierarchy);
 		Assert.True(heli.transform.position.magnitude < 0.007f);
 		bool jumpOut = false;
@@ -48,7 +50,7 @@ public class WeaponTests : SceneTest
 			jumpOut |= HeliAI.heliEnemiesJumpOut;
 		}
 		Assert.True(jumpOut);
-		Assert.InRange(heli.transform.position.z, 4, 6);
+		Assert.InRange(heli.transform.position.z, -6, -4);
 	}
 
 	[Fact]
