@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -25,7 +24,7 @@ public class MIniTanksBulletCollision : MonoBehaviour
 
 	public virtual void OnCollisionEnter(Collision other)
 	{
-		print(Boo.Lang.Runtime.RuntimeServices.op_Addition("minitank bullet is hitting:    ", other.gameObject.tag));
+		print("minitank bullet is hitting:    " + other.gameObject.tag);
 		if (other.gameObject.tag == "Player" || other.gameObject.tag == "Capsule" || other.gameObject.tag == "MainCamera")
 		{
 			isDrawBloodTexture = true;
