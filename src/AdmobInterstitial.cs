@@ -4,16 +4,12 @@ using UnityEngine;
 [System.Serializable]
 public class AdmobInterstitial : MonoBehaviour
 {
-	[NonSerialized]
 	public static string InterUnit_Id = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
 
-	[NonSerialized]
 	private static AdmobInterstitial s_Controller;
 
-	[NonSerialized]
 	private static AndroidJavaObject jo;
 
-	[NonSerialized]
 	private static int iTime;
 
 	public bool bol_;

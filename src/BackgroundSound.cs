@@ -9,10 +9,6 @@ public class BackgroundSound : MonoBehaviour
 {
 	public GameObject musicOff;
 
-	public BackgroundSound()
-	{
-	}
-
 	public virtual void Update()
 	{
 		string value = PlayerPrefs.GetString("Music On");
@@ -24,9 +20,5 @@ public class BackgroundSound : MonoBehaviour
 		{
 			musicOff.SetActive(true);
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -48,8 +48,4 @@ public class CameraMove : MonoBehaviour
 			journeyLength = Vector3.Distance(waypoint[0], waypoint[1]);
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

@@ -8,19 +8,11 @@ public class CannonBullet : MonoBehaviour
 
 	public Transform bullet;
 
-	public CannonBullet()
-	{
-	}
-
 	public virtual void Update()
 	{
 		// Force is added every frame, so the bullet keeps accelerating along its local forward
 		// axis.
 		Vector3 v = transform.TransformDirection(new Vector3(0, 0, bulletspeed));
 		rigidbody.AddForce(v);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -5,10 +5,6 @@ using UnityEngine;
 [System.Serializable]
 public class ChartBoost : MonoBehaviour
 {
-	public ChartBoost()
-	{
-	}
-
 	public virtual void Start()
 	{
 		CBBinding.init("YOUR_CHARTBOOST_APP_ID", "YOUR_CHARTBOOST_APP_SIGNATURE");
@@ -23,9 +19,5 @@ public class ChartBoost : MonoBehaviour
 		{
 			CBBinding.showInterstitial("Default");
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -12,10 +12,6 @@ public class EnemyScriptActiveDeactive : MonoBehaviour
 
 	public Transform enemy;
 
-	public EnemyScriptActiveDeactive()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// Exactly one of the two scripts is enabled at a time.
@@ -37,9 +33,5 @@ public class EnemyScriptActiveDeactive : MonoBehaviour
 			patrolScript.enabled = true;
 			AIscript.enabled = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -10,19 +10,13 @@ public class HeliAI : MonoBehaviour
 
 	public Transform target;
 
-	[NonSerialized]
 	public static bool heliArrival;
 
 	public GameObject helitarget;
 
-	[NonSerialized]
 	public static bool heliEnemiesJumpOut;
 
 	public GameObject rope;
-
-	public HeliAI()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -73,10 +67,6 @@ public class HeliAI : MonoBehaviour
 	}
 
 	public virtual void ShouldInstantiateHeliEnemy()
-	{
-	}
-
-	public virtual void Main()
 	{
 	}
 }

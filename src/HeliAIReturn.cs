@@ -10,14 +10,9 @@ public class HeliAIReturn : MonoBehaviour
 
 	public Transform target;
 
-	[NonSerialized]
 	public static bool heliDepart;
 
 	public GameObject heliChild;
-
-	public HeliAIReturn()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -39,9 +34,5 @@ public class HeliAIReturn : MonoBehaviour
 
         // This is cleared every frame once the heli departs.
         HeliAI.heliEnemiesJumpOut = false;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -4,10 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class HeyZap : MonoBehaviour
 {
-	public HeyZap()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// The SDK is started before the interstitial show call.
@@ -16,10 +12,6 @@ public class HeyZap : MonoBehaviour
 	}
 
 	public virtual void Update()
-	{
-	}
-
-	public virtual void Main()
 	{
 	}
 }

@@ -4,10 +4,6 @@ using System;
 [Serializable]
 public class LeadboltAd : MonoBehaviour
 {
-		public LeadboltAd ()
-		{
-		}
-		
     
 		public void Start ()
 		{

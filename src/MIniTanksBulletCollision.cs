@@ -4,7 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class MIniTanksBulletCollision : MonoBehaviour
 {
-	[NonSerialized]
 	public static bool isDrawBloodTexture;
 
 	public Texture aTexture;
@@ -12,15 +11,6 @@ public class MIniTanksBulletCollision : MonoBehaviour
 	public PlayerProperties playerObject;
 
 	private float alpha;
-
-	public MIniTanksBulletCollision()
-	{
-	}
-
-	static MIniTanksBulletCollision()
-	{
-
-	}
 
 	public virtual void OnCollisionEnter(Collision other)
 	{
@@ -46,9 +36,5 @@ public class MIniTanksBulletCollision : MonoBehaviour
 	{
 		isDrawBloodTexture = false;
 		Destroy(gameObject);
-	}
-
-	public virtual void Main()
-	{
 	}
 }

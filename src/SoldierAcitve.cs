@@ -4,7 +4,6 @@ using UnityEngine;
 [System.Serializable]
 public class SoldierAcitve : MonoBehaviour
 {
-	[NonSerialized]
 	public static bool enemyDead;
 
 	public StairSoldierAI beforeLanding;
@@ -12,10 +11,6 @@ public class SoldierAcitve : MonoBehaviour
 	public Transform terrainGround;
 
 	public float distanceFromGround;
-
-	public SoldierAcitve()
-	{
-	}
 
 	public virtual void Start()
 	{
@@ -32,9 +27,5 @@ public class SoldierAcitve : MonoBehaviour
 		{
 			beforeLanding.enabled = false;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

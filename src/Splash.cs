@@ -8,10 +8,6 @@ public class Splash : MonoBehaviour
 
 	private bool waitSplash;
 
-	public Splash()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// After two seconds WaitToLoadNewScene lets OnGUI load scene index 1.
@@ -31,9 +27,5 @@ public class Splash : MonoBehaviour
 	public virtual void WaitToLoadNewScene()
 	{
 		waitSplash = true;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

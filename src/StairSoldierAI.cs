@@ -124,8 +124,4 @@ public class StairSoldierAI : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }
