@@ -24,8 +24,7 @@ public class AdmobInterstitial : MonoBehaviour
 		// Awake creates the plugin object before any Update reads the static jo.
 		s_Controller = this;
 		jo = new AndroidJavaObject("com.example.googleplayplugin.playads", new object[0]);
-		object[] args = new object[1] { InterUnit_Id };
-		jo.Call("playintads", args);
+		jo.Call("playintads", new object[] { InterUnit_Id });
 	}
 
 	public virtual void Update()

@@ -41,7 +41,7 @@ public class CameraMove : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// The button sits at 10% of width and height, and is 10% wide and 5% tall.
-		if (GUI.Button(new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.1f, (float)Screen.width * 0.1f, (float)Screen.height * 0.05f), "Move Camera"))
+		if (GUI.Button(new Rect(Screen.width * 0.1f, Screen.height * 0.1f, Screen.width * 0.1f, Screen.height * 0.05f), "Move Camera"))
 		{
 			isTrigger = true;
 			startTime = Time.time;

@@ -12,7 +12,6 @@ public class CannonBullet : MonoBehaviour
 	{
 		// Force is added every frame, so the bullet keeps accelerating along its local forward
 		// axis.
-		Vector3 v = transform.TransformDirection(new Vector3(0, 0, bulletspeed));
-		rigidbody.AddForce(v);
+		rigidbody.AddForce(transform.TransformDirection(new Vector3(0, 0, bulletspeed)));
 	}
 }

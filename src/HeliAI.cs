@@ -25,7 +25,7 @@ public class HeliAI : MonoBehaviour
 		// 11 s.
 		heliArrival = true;
 		Invoke("EnemiesJumpOut", 11f);
-		Invoke("heliReadyToFly", (float)10);
+		Invoke("heliReadyToFly", 10f);
 		Invoke("ShouldInstantiateHeliEnemy", 5f);
 	}
 
@@ -39,7 +39,7 @@ public class HeliAI : MonoBehaviour
 		Vector3 distVector = target.position - transform.position;
 
 		// The heli aims for a point verticalDistance below target.
-		distVector.y = distVector.y - verticalDistance;
+		distVector.y -= verticalDistance;
 
 		// The step is distVector * Time.deltaTime, at most maxMovementSpeed units a second.
 		transform.position = transform.position + distVector.normalized * Mathf.Min(distVector.magnitude, maxMovementSpeed) * Time.deltaTime;

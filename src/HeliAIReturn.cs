@@ -28,7 +28,7 @@ public class HeliAIReturn : MonoBehaviour
 		}
 		Vector3 distVector = target.position - transform.position;
         // The heli aims verticalDistance above target, the opposite of HeliAI's offset.
-        distVector.y = distVector.y + verticalDistance;
+        distVector.y += verticalDistance;
 
         transform.position = transform.position + distVector.normalized * Mathf.Min(distVector.magnitude, maxMovementSpeed) * Time.deltaTime;
 

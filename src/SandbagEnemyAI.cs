@@ -138,7 +138,7 @@ public class SandbagEnemyAI : MonoBehaviour
                 model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9);
                 model.eulerAngles = new Vector3(0, model.eulerAngles.y);
                 movement = model.TransformDirection(0, 0, localSpeed);
-                rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + movement * Time.deltaTime);
+                rigidbody.MovePosition(rigidbody.position + movement * Time.deltaTime);
 
                 if (!isZombieRun)
                 {
@@ -187,9 +187,8 @@ public class SandbagEnemyAI : MonoBehaviour
         model.animation[attackAnim.name].layer = 1;
         model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9);
         model.eulerAngles = new Vector3(0, model.eulerAngles.y);
-        Vector3 movement;
-        movement = model.TransformDirection(0,0, localSpeed); 
-        rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + movement * Time.deltaTime);
+        Vector3 movement = model.TransformDirection(0,0, localSpeed); 
+        rigidbody.MovePosition(rigidbody.position + movement * Time.deltaTime);
         isZombieRun = false;
 
         if (!isZombieHit)

@@ -190,8 +190,6 @@ public class SniperEnemyAI : MonoBehaviour
         model.animation[attackAnim.name].layer = 1;
         model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9);
         model.eulerAngles = new Vector3(0, model.eulerAngles.y);
-        Vector3 movement;
-        movement = model.TransformDirection(0,0, localSpeed);
         if (!isZombieHit)
         {
             isZombieHit = true;

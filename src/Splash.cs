@@ -11,12 +11,12 @@ public class Splash : MonoBehaviour
 	public virtual void Start()
 	{
 		// After two seconds WaitToLoadNewScene lets OnGUI load scene index 1.
-		Invoke("WaitToLoadNewScene", (float)2);
+		Invoke("WaitToLoadNewScene", 2f);
 	}
 
 	public virtual void OnGUI()
 	{
-		GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), splashTexture);
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), splashTexture);
 		// The splash is drawn every GUI pass until the flag set by Invoke triggers the load.
 		if (waitSplash)
 		{

@@ -74,11 +74,11 @@ public class StairSoldierAI : MonoBehaviour
 			{
 				model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player2.position - model.position), Time.deltaTime * 9);
 				// Pitch and roll are zeroed so the soldier stays upright while turning.
-				model.eulerAngles = new Vector3(0, model.eulerAngles.y, (float)0);
+				model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
 				// This is a world-space forward step: localSpeed 4 times deltaTime gives 4 units
 				// per second.
-				Vector3 point = model.TransformDirection((float)0, (float)0, localSpeed);
-				rigidbody.MovePosition(new Vector3(rigidbody.position.x,rigidbody.position.y,rigidbody.position.z) + point * Time.deltaTime);
+				Vector3 point = model.TransformDirection(0, 0, localSpeed);
+				rigidbody.MovePosition(rigidbody.position + point * Time.deltaTime);
 			}
 		}
 	}
@@ -109,7 +109,6 @@ public class StairSoldierAI : MonoBehaviour
 
 		Vector3 forward = checkHitByEnemy.transform.position - transform.position;
 		RaycastHit hit;
-		hit = new RaycastHit();
 		int rand = UnityEngine.Random.Range(0, 5);
 
 		// A Player hit only draws debug lines; no damage is applied here.
@@ -120,7 +119,7 @@ public class StairSoldierAI : MonoBehaviour
 				Vector3 deltaHitPoint = hit.point - transform.position;
 				Vector3 reflect = Vector3.Reflect(deltaHitPoint, hit.normal);
 				Debug.DrawLine(transform.position, hit.point, Color.red);
-				Debug.DrawRay(hit.point, ((reflect)), Color.green);
+				Debug.DrawRay(hit.point, reflect, Color.green);
 			}
 		}
 	}

@@ -88,7 +88,7 @@ public class ZombiesAI : MonoBehaviour
 							_me.rotation = Quaternion.Slerp (_me.rotation, Quaternion.LookRotation (player.position - _me.position), Time.deltaTime * 9);
 							_me.eulerAngles = new Vector3 (0, _me.eulerAngles.y, 0);
 							Vector3 deltaPosition = _me.TransformDirection (0, 0, localSpeed);
-							rigidbody.MovePosition (new Vector3 (rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + deltaPosition * Time.deltaTime);
+							rigidbody.MovePosition (rigidbody.position + deltaPosition * Time.deltaTime);
 							model.animation.Play (moveAnim.name);
 							
 							if (!isZombieRun) {
@@ -124,8 +124,7 @@ public class ZombiesAI : MonoBehaviour
 		if (model.animation.IsPlaying (attackAnim.name)) {
 			Vector3 Targetdir = Camera.main.transform.position - transform.position;
 			RaycastHit hit = new RaycastHit ();
-			int random;
-			random = Random.Range (0, 5);
+			int random = Random.Range (0, 5);
 			if (Physics.Raycast (transform.position, Targetdir, out hit)) {
 					
 				if (random == 0 && !isZombieHit && (hit.collider.tag == "Player" || hit.collider.tag == "MainCamera"))
@@ -149,8 +148,7 @@ public class ZombiesAI : MonoBehaviour
 
 	public virtual void  ZombieHitPlayer ()
 	{
-		int RandomZombieHit;
-		RandomZombieHit = Random.Range (0, 2);
+		int RandomZombieHit = Random.Range (0, 2);
 		
 		if (RandomZombieHit == 0) {
 			this.audio.PlayOneShot (zombieAttack1, 2);
